@@ -143,7 +143,7 @@ public static class Scenes {
 			fish.AddComponent<AudioSource>();
 			Box(fish, 1, 1, true);
 		}
-		FishSpawner spawner = Make("FishSpawner", 30, 0).AddComponent<FishSpawner>();
+		FishSpawner spawner = Make("FishSpawner", 34, 0).AddComponent<FishSpawner>();
 		spawner.xDist = 6;
 		spawner.yDist = 4;
 		spawner.spawnTime = 5;

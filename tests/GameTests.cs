@@ -142,7 +142,7 @@ public class GameTests {
 	public void FishAppearOnTheEdgesOfTheSpawnersBoxChaseTheCrabAndKillItOnTouch (){
 		Level(true);
 		Vector3 fish = Enemies.Single().transform.position;
-		float x = Mathf.Abs(fish.x - 30), y = Mathf.Abs(fish.y);
+		float x = Mathf.Abs(fish.x - 34), y = Mathf.Abs(fish.y);
 		Assert.True((Mathf.Abs(x - 6) < 0.001f && y <= 4) || (Mathf.Abs(y - 4) < 0.001f && x <= 6));
 		float distance = (fish - Pos("Player")).magnitude;
 		Do("run 50");
@@ -154,10 +154,12 @@ public class GameTests {
 	[Fact]
 	public void AShotFishFloatsUpTakesNoSecondHitAndIsRemovedAfterItsDeathTime (){
 		Level(true);
-		RunUntil(() => (Enemies[0].transform.position - Pos("Player")).magnitude < 6);
-		GameObject fish = Enemies[0];
-		Do(ClickAt(fish.transform.position));
-		string hit = RunUntil(() => !fish.GetComponent<Collider2D>().enabled, 50);
+		Func<GameObject, float> distance = e => (e.transform.position - Pos("Player")).magnitude;
+		RunUntil(() => Enemies.Any(e => distance(e) < 6));
+		Do(ClickAt(Enemies.MinBy(distance).transform.position));
+		Func<GameObject, bool> shot = e => !e.GetComponent<Collider2D>().enabled;
+		string hit = RunUntil(() => Enemies.Any(shot), 50);
+		GameObject fish = Enemies.Single(shot);
 		Assert.Contains($"sound: {fish.name} from 0.6s", hit);
 		Assert.Equal(true, fish.GetComponent<Animator>().parameters["Dead"]);
 		float y = fish.transform.position.y;
