@@ -22,15 +22,16 @@ public class CrabCam : MonoBehaviour {
 	bool CheckXMargin(){
 		// With adjust.x = 2 the camera aims 2 units right of the player, and the margin is
 		// measured from that point.
-		return Mathf.Abs(transform.position.x - camTarget.position.x + adjust.x) > margin.x;
+		return Mathf.Abs(transform.position.x - (camTarget.position.x + adjust.x)) > margin.x;
 	}
 
 	bool CheckYMargin(){
-		return Mathf.Abs(transform.position.y - camTarget.position.y + adjust.y) > margin.y;
+		return Mathf.Abs(transform.position.y - (camTarget.position.y + adjust.y)) > margin.y;
 	}
 	
 	void Update () {
 		if(camTarget != null){
+			target = transform.position;
 			if(CheckXMargin()){
 				// smooth times deltaTime is the fraction of the remaining gap closed per frame; a
 				// product of 1 or more snaps straight to the target.

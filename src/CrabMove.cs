@@ -85,7 +85,7 @@ public class CrabMove : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Returns 0 to 2; both tests probe the same transform, so the result is 0 or 2.
+	/// Returns 0 to 2, one for each probe that touches the ground.
 	/// </summary>
 	int groundCheck(){
 		int contacts = 0;
@@ -93,7 +93,7 @@ public class CrabMove : MonoBehaviour {
 			contacts ++;
 		}
 
-		if(Physics2D.OverlapCircle(groundCheckTransforms[0].position, groundCheckRadius, ground)){
+		if(Physics2D.OverlapCircle(groundCheckTransforms[1].position, groundCheckRadius, ground)){
 			contacts ++;
 		}
 		return contacts;

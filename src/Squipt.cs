@@ -15,9 +15,7 @@ public class Squipt : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Colour channels are given in 0 to 255, so each lands at 1 or more and the tint comes out
-		// white.
-		GetComponent<SpriteRenderer>().color = new Color(Random.Range(180f,255f), Random.Range(180f,255f), Random.Range(180f,255f), 255);
+		GetComponent<SpriteRenderer>().color = new Color(Random.Range(180f,255f) / 255, Random.Range(180f,255f) / 255, Random.Range(180f,255f) / 255, 1);
 		anim = GetComponentInChildren<Animator>();
 		player = GameObject.FindGameObjectWithTag("Player").GetComponent<Transform>();
 		anim.SetFloat("Speed", 1);
@@ -33,10 +31,9 @@ public class Squipt : MonoBehaviour {
 			transform.rotation = Quaternion.Euler(0f,0f, rotationZ - 90);
 
 			if(transform.position.x > player.position.x){
-			// The z scale is taken from position z, which is 0 for spawned fish.
-			transform.localScale = new Vector3(-1, transform.localScale.y, transform.position.z);
+			transform.localScale = new Vector3(-1, transform.localScale.y, transform.localScale.z);
 			}else{
-				transform.localScale = new Vector3(1, transform.localScale.y, transform.position.z);
+				transform.localScale = new Vector3(1, transform.localScale.y, transform.localScale.z);
 			}
 		}else{
 			transform.position = new Vector3(transform.position.x, transform.position.y + floatSpeed, transform.position.z);

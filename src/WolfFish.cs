@@ -29,9 +29,9 @@ public class WolfFish : MonoBehaviour {
 			transform.rotation = Quaternion.Euler(0f,0f, rotationZ - 90);
 			
 			if(transform.position.x > player.position.x){
-				transform.localScale = new Vector3(-1, transform.localScale.y, transform.position.z);
+				transform.localScale = new Vector3(-1, transform.localScale.y, transform.localScale.z);
 			}else{
-				transform.localScale = new Vector3(1, transform.localScale.y, transform.position.z);
+				transform.localScale = new Vector3(1, transform.localScale.y, transform.localScale.z);
 			}
 		}else{
 			transform.position = new Vector3(transform.position.x, transform.position.y + floatSpeed, transform.position.z);

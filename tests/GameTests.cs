@@ -92,6 +92,14 @@ public class GameTests {
 	}
 
 	[Fact]
+	public void ACrabWithOnlyItsSecondProbeOnTheGroundStillWalks (){
+		Level();
+		Do("hold Horizontal 1");
+		RunUntil(() => Pos("Crab").x >= 6, 200);
+		Assert.InRange((float)Param("Crab", "Speed"), 4, 6);
+	}
+
+	[Fact]
 	public void AClickShootsTowardTheCursorWithItsSoundAndTheShotIsRemovedAfterItsDuration (){
 		Level();
 		Do("run 30");
@@ -124,7 +132,7 @@ public class GameTests {
 		Assert.Equal(0, Pos("Main Camera").x);
 		Assert.Equal(-10, Pos("Main Camera").z);
 		Do("hold Horizontal 1", "run 80", "release Horizontal", "run 300");
-		Assert.True(Pos("Main Camera").x > Pos("Crab").x);
+		Assert.InRange(Pos("Main Camera").x - Pos("Crab").x, 0.9f, 1.1f);
 	}
 
 	[Fact]
@@ -149,6 +157,20 @@ public class GameTests {
 		Assert.True((Enemies[0].transform.position - Pos("Player")).magnitude < distance - 1);
 		RunUntil(() => Find("DeathScreen").activeSelf);
 		Assert.Equal(0, Time.timeScale);
+	}
+
+	[Fact]
+	public void SpawnedFishKeepTheirScalesDepthAndSquiptTakesAPaleTint (){
+		Level();
+		GameObject[] prefabs = Find("FishSpawner").GetComponent<FishSpawner>().fish;
+		GameObject squipt = UnityEngine.Object.Instantiate(prefabs[0], new Vector3(10, 0, 0), Quaternion.identity);
+		GameObject wolf = UnityEngine.Object.Instantiate(prefabs[1], new Vector3(-5, 0, 0), Quaternion.identity);
+		Do("run 2");
+		Assert.Equal(1, squipt.transform.localScale.z);
+		Assert.Equal(1, wolf.transform.localScale.z);
+		Color tint = squipt.GetComponent<SpriteRenderer>().color;
+		Assert.All(new[] { tint.r, tint.g, tint.b }, c => Assert.InRange(c, 180 / 255f, 1));
+		Assert.Equal(1, tint.a);
 	}
 
 	[Fact]
@@ -215,6 +237,7 @@ public class GameTests {
 		Assert.False(Find("DeathScreen").activeSelf);
 		Assert.Equal(10, Pos("Player").x);
 		Assert.Equal(1, Pos("Player").y);
+		Assert.Equal(1, Pos("Main Camera").y);
 		Assert.Empty(Enemies);
 	}
 
