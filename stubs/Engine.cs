@@ -38,7 +38,7 @@ namespace UnityEngine {
 		}
 
 		public static T FindObjectOfType<T> (){
-			return PlayerLoop.Active().SelectMany(o => o.components).OfType<T>().FirstOrDefault();
+			return PlayerLoop.Components<T>().FirstOrDefault();
 		}
 	}
 
@@ -218,8 +218,12 @@ namespace UnityEngine {
 			return objects.Where(o => o.activeInHierarchy);
 		}
 
+		internal static IEnumerable<T> Components<T> (){
+			return Active().SelectMany(o => o.components).OfType<T>();
+		}
+
 		static List<MonoBehaviour> Behaviours (bool started){
-			return Active().SelectMany(o => o.components).OfType<MonoBehaviour>().Where(b => b.enabled && b.started == started).ToList();
+			return Components<MonoBehaviour>().Where(b => b.enabled && b.started == started).ToList();
 		}
 
 		public static void Frame (){

@@ -53,7 +53,7 @@ namespace UnityEngine {
 		static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
 
 		static List<BoxCollider2D> Colliders (){
-			return PlayerLoop.Active().SelectMany(o => o.components).OfType<BoxCollider2D>().Where(c => c.enabled).ToList();
+			return PlayerLoop.Components<BoxCollider2D>().Where(c => c.enabled).ToList();
 		}
 
 		/// <summary>
@@ -69,7 +69,7 @@ namespace UnityEngine {
 		/// one, unless that one's joint holds it. Then sends OnTriggerEnter2D for each new overlap.
 		/// </summary>
 		internal static void Step (){
-			foreach(Rigidbody2D body in PlayerLoop.Active().SelectMany(o => o.components).OfType<Rigidbody2D>().ToList()){
+			foreach(Rigidbody2D body in PlayerLoop.Components<Rigidbody2D>().ToList()){
 				Transform moved = body.transform;
 				for(Transform t = moved.parent; t != null; t = t.parent){
 					if(t.GetComponent<Rigidbody2D>() != null){
