@@ -74,12 +74,12 @@ public static class Game {
 	/// canvas takes the click.
 	/// </summary>
 	static void Click (string name, TextWriter screen){
-		Button button = PlayerLoop.objects.Where(o => o.name == name && o.activeInHierarchy).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
+		Button button = PlayerLoop.Active().Where(o => o.name == name).Select(o => o.GetComponent<Button>()).FirstOrDefault(b => b != null);
 		Transform t = button?.transform;
 		while(t != null && t.GetComponent<Canvas>() == null){
 			t = t.parent;
 		}
-		if(button != null && button.enabled && t != null && t.GetComponent<Canvas>().enabled){
+		if(button != null && button.enabled && t?.GetComponent<Canvas>().enabled == true){
 			button.onClick();
 		}else{
 			screen.WriteLine("no button " + name + " to click");
@@ -88,7 +88,7 @@ public static class Game {
 
 	public static void Show (TextWriter screen){
 		screen.WriteLine($"-- time {Time.time:0.00}");
-		foreach(GameObject o in PlayerLoop.objects.Where(o => o.activeInHierarchy)){
+		foreach(GameObject o in PlayerLoop.Active()){
 			Vector3 scale = o.transform.localScale;
 			screen.WriteLine($"{o.name} ({o.transform.position.x:0.00}, {o.transform.position.y:0.00})"
 				+ string.Concat(o.GetComponent<Animator>()?.parameters.Select(p => $" {p.Key}={p.Value:0.##}") ?? [])

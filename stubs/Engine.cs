@@ -214,7 +214,7 @@ namespace UnityEngine {
 		static List<(MonoBehaviour owner, IEnumerator routine, float until, int frame)> routines = new List<(MonoBehaviour, IEnumerator, float, int)>();
 		static int frameCount;
 
-		internal static IEnumerable<GameObject> Active (){
+		public static IEnumerable<GameObject> Active (){
 			return objects.Where(o => o.activeInHierarchy);
 		}
 

@@ -38,13 +38,17 @@ namespace UnityEngine {
 		public Vector2 size = new Vector2(1, 1);
 		public Vector2 offset;
 
-		internal float Gap (float point, float centre, float half){
-			return System.Math.Max(Mathf.Abs(point - centre) - half, 0);
+		internal Vector2 Centre => (Vector2)transform.position + offset;
+
+		/// <summary>
+		/// How far the point lies outside this box, grown by extra, on each axis.
+		/// </summary>
+		internal Vector2 Gap (Vector2 point, Vector2 extra){
+			return new Vector2(System.Math.Max(Mathf.Abs(point.x - Centre.x) - size.x / 2 - extra.x, 0), System.Math.Max(Mathf.Abs(point.y - Centre.y) - size.y / 2 - extra.y, 0));
 		}
 
 		internal bool Overlaps (BoxCollider2D other){
-			return Gap(transform.position.x + offset.x, other.transform.position.x + other.offset.x, (size.x + other.size.x) / 2) == 0
-				&& Gap(transform.position.y + offset.y, other.transform.position.y + other.offset.y, (size.y + other.size.y) / 2) == 0;
+			return Gap(other.Centre, other.size * 0.5f).magnitude == 0;
 		}
 	}
 
@@ -61,7 +65,7 @@ namespace UnityEngine {
 		/// </summary>
 		public static Collider2D OverlapCircle (Vector2 point, float radius, int layerMask){
 			return Colliders().FirstOrDefault(c => (layerMask & 1 << c.gameObject.layer) != 0
-				&& new Vector2(c.Gap(point.x, c.transform.position.x + c.offset.x, c.size.x / 2), c.Gap(point.y, c.transform.position.y + c.offset.y, c.size.y / 2)).magnitude <= radius);
+				&& c.Gap(point, new Vector2(0, 0)).magnitude <= radius);
 		}
 
 		/// <summary>
