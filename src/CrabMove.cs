@@ -37,6 +37,16 @@ public class CrabMove : MonoBehaviour {
 	}
 
 	void Update () {
+		// Key presses last one rendered frame, so the shot is read here and not in FixedUpdate.
+		if(Input.GetKeyDown(KeyCode.Mouse0) && Time.time > lastShot + shotCooldown){
+			source.Play();
+			lastShot = Time.time;
+			GameObject shot = Instantiate(bullet, transform.position, Quaternion.identity);
+			// Aim is the vector to the mouse in the 2D plane, the camera's depth left out, clamped
+			// to length 1, so a cursor closer than one unit gives a slower shot.
+			Vector2 shotDir = Vector3.ClampMagnitude((Vector2)(Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position), 1);
+			shot.GetComponent<Rigidbody2D>().velocity = shotDir * bulletSpeed;
+		}
 	}
 
 	void FixedUpdate () {
@@ -70,17 +80,6 @@ public class CrabMove : MonoBehaviour {
 			anim.SetFloat("Speed", Input.GetAxis("Horizontal") * swimAnimSpeed);
 		}else{
 			anim.SetFloat("Speed", body.velocity.x);
-		}
-		if(Input.GetKeyDown(KeyCode.Mouse0) && Time.time > lastShot + shotCooldown){
-			source.Play();
-			lastShot = Time.time;
-			Instantiate(bullet, transform.position, Quaternion.identity);
-			// Aim is the vector to the mouse in world space, clamped to length 1, so a cursor
-			// closer than one unit gives a slower shot.
-			Vector2 shotDir = Vector3.ClampMagnitude(Camera.main.ScreenToWorldPoint(Input.mousePosition) - transform.position, 1);
-			// Takes the last object tagged Bullet to be the one just spawned and sets its
-			// velocity.
-			GameObject.FindGameObjectsWithTag("Bullet")[GameObject.FindGameObjectsWithTag("Bullet").Length - 1].GetComponent<Rigidbody2D>().velocity = shotDir * bulletSpeed;
 		}
 	}
 

@@ -23,8 +23,8 @@ public class PauseAndRespawn : MonoBehaviour {
 	}
 
 	void Update(){
-		// Pause toggling is blocked while dead so the death screen cannot be dismissed with the
-		// pause key.
+		// Pause toggling is blocked while dead or at the goal so neither screen can be dismissed
+		// with the pause key.
 		if(Input.GetButtonDown("Pause") && paused == true && dead == false){
 			DeactivatePauseMenu();
 		}else if(Input.GetButtonDown("Pause") && paused == false && dead == false){
@@ -92,16 +92,23 @@ public class PauseAndRespawn : MonoBehaviour {
 
 	public void Quit(){
 
+#if UNITY_EDITOR
 		UnityEditor.EditorApplication.isPlaying = false;
+#else
+		Application.Quit();
+#endif
 	}
 
 	public void Goal(){
-		// The dead flag stays false, so the pause key can still toggle pause over the goal menu.
+		// The dead flag blocks the pause key, so it cannot resume play under the goal menu.
+		dead = true;
 		Pause();
 		goalMenu.gameObject.SetActive(true);
 	}
 
 	public void ChangeScene(int level){
+		// The goal menu paused time, and the time scale outlasts the scene.
+		Time.timeScale = 1;
 		UnityEngine.SceneManagement.SceneManager.LoadScene(level);
 	}
 }

@@ -37,7 +37,11 @@ public class menuScript : MonoBehaviour {
 	}
 
 	public void ExitGame(){
+#if UNITY_EDITOR
 		UnityEditor.EditorApplication.isPlaying = false;
+#else
+		Application.Quit();
+#endif
 	}
 
 	void Update () {

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine, which is not on these machines and is not rebuilt: animator,
 // sound, sprite, camera and UI parts only keep what they are given, for the host to show; scene
-// loading and the editor's play flag. No rendering, sound or animation clips.
+// loading, the editor's play flag and a player's Quit. No rendering, sound or animation clips.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -38,6 +38,16 @@ namespace UnityEngine {
 	}
 
 	public class Canvas : Behaviour {
+	}
+
+	/// <summary>
+	/// Quitting a built player ends play, as the editor's play flag does.
+	/// </summary>
+	public static class Application {
+
+		public static void Quit (){
+			UnityEditor.EditorApplication.isPlaying = false;
+		}
 	}
 
 	/// <summary>

@@ -108,6 +108,7 @@ public class GameTests {
 		Vector2 velocity = Find("Bullet(Clone)").GetComponent<Rigidbody2D>().velocity;
 		Assert.True(velocity.x > 0);
 		Assert.Equal(aim.y / aim.x, velocity.y / velocity.x, 3);
+		Assert.Equal(15, velocity.magnitude, 3);
 		Assert.Contains("sound: Player", shot);
 		Do("run 45");
 		Assert.NotNull(Find("Bullet(Clone)"));
@@ -263,6 +264,9 @@ public class GameTests {
 		Assert.Equal(0, Time.timeScale);
 		Do("button Menu", "run 1");
 		Assert.NotNull(Find("Exit"));
+		Level();
+		Do("run 10");
+		Assert.True(Pos("Crab").x > 0);
 		Game.Start();
 		Level();
 		Do("press Pause", "run 1", "button Quit");
