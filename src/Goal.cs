@@ -6,16 +6,16 @@ using UnityEngine;
 /// </summary>
 public class Goal : MonoBehaviour {
 
-	PauseAndRespawn goalGraffic;
+	PauseAndRespawn pauseAndRespawn;
 
 	// Use this for initialization
 	void Start () {
-		goalGraffic = GameObject.FindGameObjectWithTag("Respawn").GetComponent<PauseAndRespawn>();
+		pauseAndRespawn = GameObject.FindGameObjectWithTag("Respawn").GetComponent<PauseAndRespawn>();
 	}
 
 	void OnTriggerEnter2D (Collider2D col){
 		if(col.tag == "Player" || col.tag == "Player2"){
-			goalGraffic.Goal();
+			pauseAndRespawn.Goal();
 		}
 	}
 }

@@ -14,7 +14,7 @@ public class WaveSystem : MonoBehaviour {
 	public float spawnDistance;
 
 	public float lastTime;
-	private float variable = 1;
+	private float intervalVarFactor = 1;
 
 	// Use this for initialization
 	void Start () {
@@ -25,9 +25,9 @@ public class WaveSystem : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		// variable stays 1, so the interval is fixed; with base 3 and var 2 a wave comes every 5
-		// seconds.
-		if((intervalVar * variable + intervalBase + lastTime) < Time.time){
+		// intervalVarFactor stays 1, so the interval is fixed; with base 3 and var 2 a wave comes
+		// every 5 seconds.
+		if((intervalVar * intervalVarFactor + intervalBase + lastTime) < Time.time){
 			Instantiate(wave, new Vector3(player.position.x + spawnDistance, player.position.y, 0), Quaternion.identity);
 			lastTime = Time.time;
 		}
